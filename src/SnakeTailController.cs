@@ -84,7 +84,7 @@ public class SnakeTailController : MonoBehaviour
 
 		// True when the head is still on the grid cell of the last piece, e.g. a turn right after
 		// a step; then the last piece is reused instead of making a new one.
-		bool positionIdentical = (int)lastPosition.x == (int)snakeHeadPos.x && (int)lastPosition.y == (int)snakeHeadPos.y;
+		bool positionIdentical = lastPiece != null && (int)lastPosition.x == (int)snakeHeadPos.x && (int)lastPosition.y == (int)snakeHeadPos.y;
 		lastPosition = snakeHeadPos;
 
 		if (anglesChanged) {
