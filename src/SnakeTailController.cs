@@ -104,7 +104,7 @@ public class SnakeTailController : MonoBehaviour
 
 		// nur wenn keine positionsänderung, dann müssen keine Teile erzeugt oder umgewandelt werden
 		if (positionIdentical) {
-			// 2d) da die position nicht geändert wird einfach updaten
+			// da die position nicht geändert wird einfach updaten
 			newPiece = lastPiece;
 		}
 		else {
